@@ -85,10 +85,9 @@ public class PaintImage : MonoBehaviour {
         Vector2 p = getSpriteTouchedPosition(position);
 
         int range = colorRadius;
-        // Offsets run from -range to range-1. With radius 3, i covers -3..2, so the disc is one
-        // pixel short on the high side.
-        for (int i = -range; i < range; i++) {
-            for (int j = -range; j < range; j++) {
+        // Offsets run from -range to range on both axes, so the disc reaches its radius on every side.
+        for (int i = -range; i <= range; i++) {
+            for (int j = -range; j <= range; j++) {
                 // Skips offsets that fall outside the texture.
                 if (p.x + i < 0 || p.x+ i >= width || p.y + j < 0 || p.y + j >= height) continue;
                 // Keeps offsets with i²+j² ≤ r². With radius 3, (2,2) passes since 8 ≤ 9, but
@@ -121,10 +120,9 @@ public class PaintImage : MonoBehaviour {
 
         worldPoint = transform.InverseTransformPoint(worldPoint);
 
-        // The cast truncates toward zero, so local x of -0.5 and 0.5 both land on the centre
-        // column.
-        int x = (int)worldPoint.x + width / 2;
-        int y = (int)worldPoint.y + height / 2;
+        // Floored, so local x of -0.5 lands on the column left of the centre and 0.5 on the centre.
+        int x = Mathf.FloorToInt(worldPoint.x) + width / 2;
+        int y = Mathf.FloorToInt(worldPoint.y) + height / 2;
 
         return new Vector2(x, y);
 
