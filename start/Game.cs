@@ -238,13 +238,19 @@ public class Game {
 		text.Append (o.activeSelf ? " active" : " inactive");
 		Image image = o.GetComponent<Image> ();
 		if (image) text.Append (" sprite=" + Describe (image.overrideSprite) + " color=" + image.color);
-		Camera camera = Camera.main;
-		Vector3 p = (o.transform.position - camera.transform.position) * (Screen.height / (2 * camera.orthographicSize));
-		text.Append ($" at ({p.x + Screen.width / 2f:F1}, {p.y + Screen.height / 2f:F1}) scale={o.transform.localScale}");
+		Vector3 p = ScreenPoint (o.transform.position);
+		text.Append ($" at ({p.x:F1}, {p.y:F1}) scale={o.transform.localScale}");
 		Console.WriteLine (text);
 		if (expand || o.activeSelf) {
 			foreach (Transform child in o.transform) Print (child.gameObject, depth + 1, false);
 		}
+	}
+
+	// Where a world point shows on the screen, in pixels from the bottom left.
+	public static Vector3 ScreenPoint (Vector3 world) {
+		Camera camera = Camera.main;
+		Vector3 p = (world - camera.transform.position) * (Screen.height / (2 * camera.orthographicSize));
+		return new Vector3 (p.x + Screen.width / 2f, p.y + Screen.height / 2f);
 	}
 
 	// A loaded sprite by its path; one drawn in code (the polish) by its size and two most used colours.

@@ -230,7 +230,7 @@ namespace UnityEngine {
 		}
 
 		public static void Frame () {
-			foreach (GameObject o in Live ()) AwakeTree (o);
+			foreach (GameObject o in Live ().Where (o => o.transform.parent == null)) AwakeTree (o);
 			// What a Start makes gets its Start in the same frame.
 			for (var due = Unstarted (); due.Count > 0; due = Unstarted ()) {
 				foreach (MonoBehaviour b in due) {

@@ -41,7 +41,7 @@ public sealed class Play : IDisposable {
 
 	public string LayerSprite (string nail, int layer) => this[nail].transform.GetChild (layer).GetComponent<Image> ().sprite?.name;
 
-	public Vector3 ScreenPosition (string name) => (this[name].transform.position * (Screen.height / 10f)) + new Vector3 (Screen.width / 2f, Screen.height / 2f);
+	public Vector3 ScreenPosition (string name) => Game.ScreenPoint (this[name].transform.position);
 
 	public static void Near (Vector3 expected, Vector3 actual, float within = 0.5f) =>
 		Assert.True ((expected - actual).x * (expected - actual).x + (expected - actual).y * (expected - actual).y <= within * within, $"expected {expected}, was {actual}");
