@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Fills the sprite with zeroAlpha while copying alpha from spriteRendererComponent1's texture, so
+/// Fills the sprite with paintColor while copying alpha from spriteRendererComponent1's texture, so
 /// the colour takes that sprite's shape.
 /// </summary>
 public class Paint : MonoBehaviour {
@@ -20,8 +20,8 @@ public class Paint : MonoBehaviour {
 
 	// IMPORTANT : IN THE INSPECTOR OF UNITY, GO TO YOUR SPRITE, AND IN THE IMPORTER MENU, SCROLL DOWN A BIT TO CHECK THE READABLE BUTTON.
 
-	// The variables that will be used in the colorization and can replace by simply Color zeroAlpha = Color.red.
-	private Color zeroAlpha;
+	// The variables that will be used in the colorization and can replace by simply Color paintColor = Color.red.
+	private Color paintColor;
 	
 	// The width of the texture.
 	private int width;
@@ -46,7 +46,7 @@ public class Paint : MonoBehaviour {
 		texture = new Texture2D (width, height);
 		
 		// Initialisation of the color.
-		zeroAlpha = Color.red;
+		paintColor = Color.red;
 	}
 	
 	// Update is called every frames.
@@ -62,23 +62,15 @@ public class Paint : MonoBehaviour {
 	// Function called when the cursor is clicking on a pixel of the sprite.
 	public void MouseClick () {
 
-		// Initialisation of the mousePosition.
-		Vector2 mousePosition = Vector2.zero;
-		
-		// Get the mousePosition in world space of the cursor.
-		mousePosition = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
-		
 		// For each pixel in the texture...
-		for (int y = 0; y < width; y++) {
-			// The outer index runs to width and is passed as GetPixel's x argument. The inner
-			// index runs to height and is passed as y. This keeps both coordinates in range.
-			for (int x = 0; x < height; x++) {
+		for (int x = 0; x < width; x++) {
+			for (int y = 0; y < height; y++) {
                 // Only alpha comes from the source, so transparent areas stay transparent whatever
                 // the colour.
-                float alp = texture1.GetPixel(y, x).a;
+                float alp = texture1.GetPixel(x, y).a;
 
 					// Set the pixels colors.
-					texture.SetPixel (y, x, new Color (zeroAlpha.r, zeroAlpha.g, zeroAlpha.b, alp));
+					texture.SetPixel (x, y, new Color (paintColor.r, paintColor.g, paintColor.b, alp));
 			}
 		}
 		// Create the new texture.

@@ -25,8 +25,8 @@ public class PaintImage : MonoBehaviour {
 
     // IMPORTANT : IN THE INSPECTOR OF UNITY, GO TO YOUR SPRITE, AND IN THE IMPORTER MENU, SCROLL DOWN A BIT TO CHECK THE READABLE BUTTON.
 
-    // The variables that will be used in the colorization and can replace by simply Color zeroAlpha = Color.red.
-    private Color zeroAlpha;
+    // The variables that will be used in the colorization and can replace by simply Color paintColor = Color.red.
+    private Color paintColor;
     
     Image coloringLayer;
 
@@ -47,9 +47,9 @@ public class PaintImage : MonoBehaviour {
 
         // Copies the layer's starting pixels into a writable texture. The bounds come from the
         // nail texture, so the two textures are expected to have the same size.
-        for (int y = 0; y < width; y++) {
-            for (int x = 0; x < height; x++) {
-                texture.SetPixel(y, x, coloringLayer.sprite.texture.GetPixel(y,x));
+        for (int x = 0; x < width; x++) {
+            for (int y = 0; y < height; y++) {
+                texture.SetPixel(x, y, coloringLayer.sprite.texture.GetPixel(x,y));
             }
         }
         // Create the new texture.
@@ -65,7 +65,7 @@ public class PaintImage : MonoBehaviour {
         // Paints only while GamePlay is in paint mode. The colour is re-read every frame, so a
         // palette change applies at once.
         if (GamePlay.m_instance.paintMode) {
-            zeroAlpha = Colors.instance.colorList[colorIndex];
+            paintColor = Colors.instance.colorList[colorIndex];
             if (Input.GetMouseButton(0)) {
                 Vector2 pos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
                 MouseClick(pos);
@@ -75,12 +75,6 @@ public class PaintImage : MonoBehaviour {
 
     // Function called when the cursor is clicking on a pixel of the sprite.
     public void MouseClick(Vector2 position) {
-
-        // Initialisation of the mousePosition.
-        Vector2 mousePosition = Vector2.zero;
-
-        // Get the mousePosition in world space of the cursor.
-        mousePosition = (Vector2)Camera.main.ScreenToWorldPoint(position);
 
         Vector2 p = getSpriteTouchedPosition(position);
 
@@ -95,7 +89,7 @@ public class PaintImage : MonoBehaviour {
                 if (i * i + j * j > range*range) continue;
 
                 float alp = nailTexture.GetPixel((int)(p.x + i), (int)(p.y + j)).a;
-                texture.SetPixel((int)(p.x+i), (int)(p.y+j), new Color(zeroAlpha.r, zeroAlpha.g, zeroAlpha.b, alp));
+                texture.SetPixel((int)(p.x+i), (int)(p.y+j), new Color(paintColor.r, paintColor.g, paintColor.b, alp));
 
             }
 
