@@ -263,9 +263,9 @@ public class GamePlay : MonoBehaviour {
 		} else {
 			path = "Kits/textures/0" + index;
 		}
-		GameObject f = fingre.transform.GetChild (0).gameObject;
-		f.transform.GetChild (1).gameObject.GetComponent<Image> ().sprite = Resources.Load (path, typeof(Sprite)) as Sprite;
-		f.transform.GetChild (1).gameObject.GetComponent<Image> ().SetNativeSize ();
+		GameObject curNail = fingre.transform.GetChild (0).gameObject;
+		curNail.transform.GetChild (1).gameObject.GetComponent<Image> ().sprite = Resources.Load (path, typeof(Sprite)) as Sprite;
+		curNail.transform.GetChild (1).gameObject.GetComponent<Image> ().SetNativeSize ();
 	}
 
 	public void onStickersMenuIconClicked(){
@@ -289,10 +289,10 @@ public class GamePlay : MonoBehaviour {
 			path = "Kits/stickers/0" + index;
 		}
 
-		GameObject f = fingre.transform.GetChild (0).gameObject;
+		GameObject curNail = fingre.transform.GetChild (0).gameObject;
 
-		f.transform.GetChild (2).gameObject.GetComponent<Image> ().sprite = Resources.Load (path, typeof(Sprite)) as Sprite;
-		f.transform.GetChild (2).gameObject.GetComponent<Image> ().SetNativeSize ();
+		curNail.transform.GetChild (2).gameObject.GetComponent<Image> ().sprite = Resources.Load (path, typeof(Sprite)) as Sprite;
+		curNail.transform.GetChild (2).gameObject.GetComponent<Image> ().SetNativeSize ();
 	}
 
 	public void onJewelsMenuIconClicked(){
@@ -319,9 +319,9 @@ public class GamePlay : MonoBehaviour {
 			path = "Kits/jewels/0" + index;
 		}
 
-		GameObject f = fingre.transform.GetChild (0).gameObject;
-		GameObject jewelLayer = f.transform.GetChild (4).gameObject;
-		GameObject newJewel = (GameObject)Instantiate (Resources.Load ("jewel", typeof(GameObject)) as GameObject);
+		GameObject curNail = fingre.transform.GetChild (0).gameObject;
+		GameObject jewelLayer = curNail.transform.GetChild (4).gameObject;
+		GameObject newJewel = Instantiate (Resources.Load ("jewel", typeof(GameObject)) as GameObject);
 
 		newJewel.GetComponent<Image> ().sprite = Resources.Load (path, typeof(Sprite)) as Sprite;
 
@@ -375,9 +375,9 @@ public class GamePlay : MonoBehaviour {
 			path = "Kits/metals/0" + index;
 		}
 
-		GameObject f = fingre.transform.GetChild (0).gameObject;
-		GameObject jewelLayer = f.transform.GetChild (4).gameObject;
-		GameObject newJewel = (GameObject)Instantiate (Resources.Load ("jewel", typeof(GameObject)) as GameObject);
+		GameObject curNail = fingre.transform.GetChild (0).gameObject;
+		GameObject jewelLayer = curNail.transform.GetChild (4).gameObject;
+		GameObject newJewel = Instantiate (Resources.Load ("jewel", typeof(GameObject)) as GameObject);
 
 		newJewel.GetComponent<Image> ().sprite = Resources.Load (path, typeof(Sprite)) as Sprite;
 
@@ -425,9 +425,9 @@ public class GamePlay : MonoBehaviour {
 			path = "Kits/fimos/0" + index;
 		}
 
-		GameObject f = fingre.transform.GetChild (0).gameObject;
-		GameObject jewelLayer = f.transform.GetChild (4).gameObject;
-		GameObject newJewel = (GameObject)Instantiate (Resources.Load ("jewel", typeof(GameObject)) as GameObject);
+		GameObject curNail = fingre.transform.GetChild (0).gameObject;
+		GameObject jewelLayer = curNail.transform.GetChild (4).gameObject;
+		GameObject newJewel = Instantiate (Resources.Load ("jewel", typeof(GameObject)) as GameObject);
 
 		newJewel.GetComponent<Image> ().sprite = Resources.Load (path, typeof(Sprite)) as Sprite;
 
@@ -633,13 +633,13 @@ public class GamePlay : MonoBehaviour {
 		hand.SetActive (true);
 
 		GameObject curNail = fingre.transform.GetChild (0).gameObject;
-		Transform jewletc = curNail.transform.GetChild (4);
+		Transform jewelLayer = curNail.transform.GetChild (4);
 		// Buttons on ornaments are removed with DestroyImmediate so they are already gone before
 		// the layer is cloned onto the hand nail; there the ornaments stay unclickable until the
 		// nail is opened again.
-		if (jewletc.childCount != 0) {
-			for (int i = 0; i < jewletc.childCount; i++) {
-				Button clickButton = jewletc.GetChild (i).gameObject.GetComponent<Button> ();
+		if (jewelLayer.childCount != 0) {
+			for (int i = 0; i < jewelLayer.childCount; i++) {
+				Button clickButton = jewelLayer.GetChild (i).gameObject.GetComponent<Button> ();
 				DestroyImmediate (clickButton);
 			}
 		}
@@ -700,18 +700,18 @@ public class GamePlay : MonoBehaviour {
 		GameObject selectedOrnamentImage = ornamentMenuLayer.transform.GetChild (3).GetChild (0).gameObject;
 		Image selectedOrnamentImageImage = selectedOrnamentImage.GetComponent<Image> ();
 
-		Transform jewletc = fingre.transform.GetChild (0).GetChild (4);
-		Debug.Log ("jewelTransform childCount = " + jewletc.childCount);
-		if (indexVal >= 0 && indexVal < jewletc.childCount ) {
+		Transform jewelLayer = fingre.transform.GetChild (0).GetChild (4);
+		Debug.Log ("jewelTransform childCount = " + jewelLayer.childCount);
+		if (indexVal >= 0 && indexVal < jewelLayer.childCount ) {
 			ornamentImageNumber = indexVal;
-			Image newSprite = jewletc.GetChild (indexVal).gameObject.GetComponent<Image> ();
-			selectedOrnamentImageImage.sprite = newSprite.sprite;
+			Image ornamentImage = jewelLayer.GetChild (indexVal).gameObject.GetComponent<Image> ();
+			selectedOrnamentImageImage.sprite = ornamentImage.sprite;
 			checkLockedState ();
 		}
-		else if (jewletc.childCount - 1 >= 0) {
-			ornamentImageNumber = jewletc.childCount - 1;
-			Image newSprite = jewletc.GetChild (jewletc.childCount - 1).gameObject.GetComponent<Image> ();
-			selectedOrnamentImageImage.sprite = newSprite.sprite;
+		else if (jewelLayer.childCount - 1 >= 0) {
+			ornamentImageNumber = jewelLayer.childCount - 1;
+			Image ornamentImage = jewelLayer.GetChild (jewelLayer.childCount - 1).gameObject.GetComponent<Image> ();
+			selectedOrnamentImageImage.sprite = ornamentImage.sprite;
 			checkLockedState ();
 		} else {
 			Debug.Log ("hide");
@@ -729,12 +729,12 @@ public class GamePlay : MonoBehaviour {
 			return;
 		}
 
-		Transform jewletc = fingre.transform.GetChild (0).GetChild (4);
+		Transform jewelLayer = fingre.transform.GetChild (0).GetChild (4);
 
-		GameObject dragObject = jewletc.GetChild(ornamentImageNumber).gameObject;
+		GameObject dragObject = jewelLayer.GetChild(ornamentImageNumber).gameObject;
 
-		DragScript scrip = dragObject.GetComponent<DragScript> ();
-		scrip.isLocked = !scrip.isLocked;
+		DragScript dragScript = dragObject.GetComponent<DragScript> ();
+		dragScript.isLocked = !dragScript.isLocked;
 		checkLockedState ();
 	}
 
@@ -742,9 +742,9 @@ public class GamePlay : MonoBehaviour {
 		if (ornamentImageNumber < 0) {
 			return;
 		}
-		Transform jewletc = fingre.transform.GetChild (0).GetChild (4);
+		Transform jewelLayer = fingre.transform.GetChild (0).GetChild (4);
 
-		GameObject dragObject = jewletc.GetChild(ornamentImageNumber).gameObject;
+		GameObject dragObject = jewelLayer.GetChild(ornamentImageNumber).gameObject;
 		iTween.RotateAdd (dragObject, new Vector3(0, 0, 20), 0.1f);
 	}
 
@@ -752,8 +752,8 @@ public class GamePlay : MonoBehaviour {
 		if (ornamentImageNumber < 0) {
 			return;
 		}
-		Transform jewletc = fingre.transform.GetChild (0).GetChild (4);
-		GameObject dragObject = jewletc.GetChild(ornamentImageNumber).gameObject;
+		Transform jewelLayer = fingre.transform.GetChild (0).GetChild (4);
+		GameObject dragObject = jewelLayer.GetChild(ornamentImageNumber).gameObject;
 		iTween.RotateAdd(dragObject, new Vector3(0, 0, -20), 0.1f);
 	}
 
@@ -761,8 +761,8 @@ public class GamePlay : MonoBehaviour {
 		if (ornamentImageNumber < 0) {
 			return;
 		}
-		Transform jewletc = fingre.transform.GetChild (0).GetChild (4);
-		GameObject dragObject = jewletc.GetChild(ornamentImageNumber).gameObject;
+		Transform jewelLayer = fingre.transform.GetChild (0).GetChild (4);
+		GameObject dragObject = jewelLayer.GetChild(ornamentImageNumber).gameObject;
 
 		float newScale = dragObject.transform.localScale.x;
 
@@ -781,8 +781,8 @@ public class GamePlay : MonoBehaviour {
 		if (ornamentImageNumber < 0) {
 			return;
 		}
-		Transform jewletc = fingre.transform.GetChild (0).GetChild (4);
-		GameObject dragObject = jewletc.GetChild(ornamentImageNumber).gameObject;
+		Transform jewelLayer = fingre.transform.GetChild (0).GetChild (4);
+		GameObject dragObject = jewelLayer.GetChild(ornamentImageNumber).gameObject;
 		float newScale = dragObject.transform.localScale.x;
 
 		if (dragObject.transform.localScale.x - 0.2f >= 0.4f) {
@@ -798,15 +798,15 @@ public class GamePlay : MonoBehaviour {
 		if (ornamentImageNumber < 0) {
 			return;
 		}
-		Transform jewletc = fingre.transform.GetChild (0).GetChild (4);
-		GameObject dragObject = jewletc.GetChild(ornamentImageNumber).gameObject;
+		Transform jewelLayer = fingre.transform.GetChild (0).GetChild (4);
+		GameObject dragObject = jewelLayer.GetChild(ornamentImageNumber).gameObject;
 
 		// DestroyImmediate is needed so childCount drops right away and the next ornament is
 		// picked from the remaining ones.
 		DestroyImmediate(dragObject);
 
-		if (jewletc.childCount - 1 >= 0) {
-			showOrnamentMenuLayer (jewletc.childCount - 1);
+		if (jewelLayer.childCount - 1 >= 0) {
+			showOrnamentMenuLayer (jewelLayer.childCount - 1);
 		} else {
 			hideOrnamentMenuLayer ();
 		}
@@ -820,19 +820,19 @@ public class GamePlay : MonoBehaviour {
 		if (ornamentImageNumber < 0) {
 			return;
 		}
-		Transform jewletc = fingre.transform.GetChild (0).GetChild (4);
-		GameObject dragObject = jewletc.GetChild(ornamentImageNumber).gameObject;
+		Transform jewelLayer = fingre.transform.GetChild (0).GetChild (4);
+		GameObject dragObject = jewelLayer.GetChild(ornamentImageNumber).gameObject;
 
-		DragScript scrip = dragObject.GetComponent<DragScript> ();
+		DragScript dragScript = dragObject.GetComponent<DragScript> ();
 
-		if (scrip.isLocked) {
-			scrip.isLocked = true;
+		if (dragScript.isLocked) {
+			dragScript.isLocked = true;
 			ornamentMenuLayer.transform.GetChild (0).GetComponent<Image> ().sprite = Resources.Load ("ornamentMenuLayer/locked", typeof(Sprite)) as Sprite;
 			for (int i = 1; i < ornamentMenuLayer.transform.childCount; i++) {
 				ornamentMenuLayer.transform.GetChild (i).GetComponent<Button> ().interactable = false;
 			}
 		} else {
-			scrip.isLocked = false;
+			dragScript.isLocked = false;
 			ornamentMenuLayer.transform.GetChild (0).GetComponent<Image> ().sprite = Resources.Load ("ornamentMenuLayer/unlocked", typeof(Sprite)) as Sprite;
 			for (int i = 1; i < ornamentMenuLayer.transform.childCount; i++) {
 				ornamentMenuLayer.transform.GetChild (i).GetComponent<Button> ().interactable = true;
@@ -856,10 +856,10 @@ public class GamePlay : MonoBehaviour {
 			sideMenuOnFingre.SetActive (false);
 
 			GameObject curNail = fingre.transform.GetChild (0).gameObject;
-			Transform jewletc = curNail.transform.GetChild (4);
-			if (jewletc.childCount != 0) {
-				for (int i = 0; i < jewletc.childCount; i++) {
-					Button clickButton = jewletc.GetChild (i).gameObject.GetComponent<Button> ();
+			Transform jewelLayer = curNail.transform.GetChild (4);
+			if (jewelLayer.childCount != 0) {
+				for (int i = 0; i < jewelLayer.childCount; i++) {
+					Button clickButton = jewelLayer.GetChild (i).gameObject.GetComponent<Button> ();
 					DestroyImmediate (clickButton);
 				}
 			}
@@ -946,12 +946,12 @@ public class GamePlay : MonoBehaviour {
 			// Reads child 4 after the copies were parented, so this is the freshly copied ornament
 			// layer; its ornaments lost their Buttons on the way back to the hand and get new ones
 			// here.
-			Transform newJewletc = curNail.GetChild (4);
-			Debug.Log ("GamePlay.newJewletc::" + newJewletc.name);
-			if (newJewletc.childCount != 0) {
-				for (int i = 0; i < newJewletc.childCount; i++) {
-					Debug.Log ("GamePlay.newJewletc::" + newJewletc.GetChild (i).name);
-					GameObject ornamentImage = newJewletc.GetChild (i).gameObject;
+			Transform newJewelLayer = curNail.GetChild (4);
+			Debug.Log ("GamePlay.newJewelLayer::" + newJewelLayer.name);
+			if (newJewelLayer.childCount != 0) {
+				for (int i = 0; i < newJewelLayer.childCount; i++) {
+					Debug.Log ("GamePlay.newJewelLayer::" + newJewelLayer.GetChild (i).name);
+					GameObject ornamentImage = newJewelLayer.GetChild (i).gameObject;
 					Button clickButton = ornamentImage.AddComponent<Button> ();
 					clickButton.transition = Selectable.Transition.None;
 					clickButton.onClick.AddListener (() => {
@@ -962,8 +962,8 @@ public class GamePlay : MonoBehaviour {
 						Debug.Log ("GamePlay.isHand::2");
 						// The index is looked up on every click rather than captured, because
 						// deleting an ornament shifts the positions of those after it.
-						for (int j = 0; j < newJewletc.childCount; j++) {
-							if (ReferenceEquals (newJewletc.GetChild (j).gameObject, clickButton.gameObject) && j != ornamentImageNumber) {
+						for (int j = 0; j < newJewelLayer.childCount; j++) {
+							if (ReferenceEquals (newJewelLayer.GetChild (j).gameObject, clickButton.gameObject) && j != ornamentImageNumber) {
 								m_instance.showOrnamentMenuLayer (j);
 							}
 						}
