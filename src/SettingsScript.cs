@@ -9,7 +9,7 @@ public class SettingsScript : MonoBehaviour {
 	public GameObject[] buttons;
 	public GameObject[] buttonsPos;
 	public GameObject selfiePanel;
-	bool flag;
+	bool isMenuOpen;
 
 	public GameObject musicOn;
 	public GameObject menuButton;
@@ -21,15 +21,13 @@ public class SettingsScript : MonoBehaviour {
 	public GameObject bottomBar;
 	public void Start()
 	{
-		flag = false;
+		isMenuOpen = false;
 		if (AudioListener.volume == 0)
 		{
-			Sprite temp_img = Resources.Load ("sound_off", typeof(Sprite)) as Sprite;
-			musicOn.GetComponent<Image>().overrideSprite=temp_img;
+			musicOn.GetComponent<Image> ().overrideSprite = Resources.Load ("sound_off", typeof(Sprite)) as Sprite;
 		}
 		else {
-			Sprite temp_img = Resources.Load ("sound_on", typeof(Sprite)) as Sprite;
-			musicOn.GetComponent<Image>().overrideSprite=temp_img;
+			musicOn.GetComponent<Image> ().overrideSprite = Resources.Load ("sound_on", typeof(Sprite)) as Sprite;
 		}
 	}
 
@@ -52,9 +50,8 @@ public class SettingsScript : MonoBehaviour {
 			buttons[3].SetActive (true);
 		}
 		Debug.Log ("settings...");
-		// flag records whether the menu is open. It is set inside the loops, so an empty buttons
-		// array leaves it unchanged.
-		if (flag == true) {
+		// isMenuOpen is set inside the loops, so an empty buttons array leaves it unchanged.
+		if (isMenuOpen == true) {
 			if (GamePlay.m_instance.menuResolver == true) {
 				GamePlay.m_instance.menuResolver = false;
 			}
@@ -64,7 +61,7 @@ public class SettingsScript : MonoBehaviour {
 
 				iTween.ScaleTo (button, Vector3.zero, 0.7f);
 				iTween.MoveTo (button,menuButton.transform.position, 0.5f);
-				flag = false;
+				isMenuOpen = false;
 
 			}
 		}
@@ -87,7 +84,7 @@ public class SettingsScript : MonoBehaviour {
 				Debug.Log ("play forward tween");
 				iTween.ScaleTo (button, Vector3.one, 0.1f);
 				iTween.MoveTo (button, iTween.Hash ("position", buttonsPos[position].transform.position, "easeType", iTween.EaseType.easeOutBounce,"loopType",iTween.LoopType.none,"time" , 0.35f));
-				flag = true;
+				isMenuOpen = true;
 				position++;
 			}
 
@@ -114,12 +111,10 @@ public class SettingsScript : MonoBehaviour {
 		// Any nonzero volume counts as on and is muted to 0. Unmuting always sets full volume 1.
 		if (AudioListener.volume == 0) {
 			AudioListener.volume = 1;
-			Sprite temp_img = Resources.Load ("GamePlay/MenuBtns/SOUNDONBtn", typeof(Sprite)) as Sprite;
-			musicOn.GetComponent<Image> ().overrideSprite = temp_img;
+			musicOn.GetComponent<Image> ().overrideSprite = Resources.Load ("GamePlay/MenuBtns/SOUNDONBtn", typeof(Sprite)) as Sprite;
 		} else {
 			AudioListener.volume = 0;
-			Sprite temp_img = Resources.Load ("GamePlay/MenuBtns/SOUNDoffBtn", typeof(Sprite)) as Sprite;
-			musicOn.GetComponent<Image> ().overrideSprite = temp_img;
+			musicOn.GetComponent<Image> ().overrideSprite = Resources.Load ("GamePlay/MenuBtns/SOUNDoffBtn", typeof(Sprite)) as Sprite;
 		}	
 	}
 
