@@ -112,7 +112,7 @@ public class NavigationManager : MonoBehaviour {
 
     private GameObject GetGameSceneInstance (GameObject prefab) {
 
-        GameObject newGameObject = (GameObject)Instantiate (prefab);
+        GameObject newGameObject = Instantiate (prefab);
         // Drops the "(Clone)" suffix that Instantiate adds, so the name matches the prefab.
         newGameObject.name = prefab.name;
         return newGameObject;
