@@ -52,8 +52,7 @@ public class Paint : MonoBehaviour {
 	// Update is called every frames.
 	private void Update () {
 
-        // Runs every frame the button is held. Each frame rebuilds the full texture and creates a
-        // new sprite.
+        // Runs every frame the button is held. Each frame rebuilds the full texture.
         if (Input.GetMouseButton(0)) {
             MouseClick();
 		}
@@ -76,7 +75,8 @@ public class Paint : MonoBehaviour {
 		// Create the new texture.
 		texture.Apply ();
 		
-		// Apply the new created texture.
-		spriteRendererComponent.sprite = Sprite.Create (texture, spriteRendererComponent1.sprite.rect, new Vector2 (0.5f, 0.5f));
+		// Apply the new created texture, in a sprite made once; later frames reuse it.
+		if (spriteRendererComponent.sprite == null || spriteRendererComponent.sprite.texture != texture)
+			spriteRendererComponent.sprite = Sprite.Create (texture, spriteRendererComponent1.sprite.rect, new Vector2 (0.5f, 0.5f));
 	}
 }

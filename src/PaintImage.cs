@@ -98,8 +98,10 @@ public class PaintImage : MonoBehaviour {
         // Create the new texture.
         texture.Apply();
 
-        // Apply the new created texture.
-        coloringLayer.sprite = Sprite.Create(texture, nailImage.sprite.rect, new Vector2(0.5f, 0.5f));
+        // The sprite made in Start already shows this texture; a new one is made only if the
+        // layer's sprite was swapped since.
+        if (coloringLayer.sprite.texture != texture)
+            coloringLayer.sprite = Sprite.Create(texture, nailImage.sprite.rect, new Vector2(0.5f, 0.5f));
     }
 
     /// <summary>

@@ -187,7 +187,10 @@ public class JobTests {
 		play["bigNail"].GetComponent<Image> ().sprite.texture.SetPixel (70, 64, new Color (1, 1, 1, 0.5f));
 		play.Do ("wait 0.1");
 		Assert.Equal (Color.white, Pixel (play, 64, 64));
-		play.Do ("touch 540 960", "release");
+		Image layer = play["bigNail"].transform.GetChild (0).GetComponent<Image> ();
+		Sprite sprite = layer.sprite;
+		play.Do ("touch 540 960", "wait 0.1", "release");
+		Assert.Same (sprite, layer.sprite);
 		Assert.Equal (Polish (4), Pixel (play, 64, 64));
 		Assert.Equal (Polish (4, 0.5f), Pixel (play, 70, 64));
 	}
@@ -408,8 +411,11 @@ public class JobTests {
 		painted.AddComponent<Paint> ().spriteRendererComponent1 = source;
 		play.Do ("wait 0.1");
 		Assert.Null (painted.GetComponent<SpriteRenderer> ().sprite);
-		play.Do ("touch 10 10", "release");
-		Texture2D texture = painted.GetComponent<SpriteRenderer> ().sprite.texture;
+		play.Do ("touch 10 10");
+		Sprite sprite = painted.GetComponent<SpriteRenderer> ().sprite;
+		play.Do ("wait 0.1", "release");
+		Assert.Same (sprite, painted.GetComponent<SpriteRenderer> ().sprite);
+		Texture2D texture = sprite.texture;
 		Assert.Equal (new Color (1, 0, 0, 1), texture.GetPixel (1, 2));
 		Assert.Equal (new Color (1, 0, 0, 0), texture.GetPixel (2, 1));
 	}
