@@ -151,13 +151,16 @@ public class SettingsScript : MonoBehaviour {
 		string screenshotPath = Path.Combine(Application.persistentDataPath, screenshotName);
 		Debug.Log ("Morwen:: imagePath = " + screenshotPath);
 		// The file is written after this call returns, so poll each frame until it exists before
-		// refreshing the gallery.
+		// refreshing the gallery. The poll gives up after 5 seconds (a failed capture, or a
+		// platform that saves elsewhere), and the UI below comes back either way.
 		Application.CaptureScreenshot (screenshotName);
-		while (!File.Exists(screenshotPath)) {
+		float giveUpTime = Time.time + 5f;
+		while (!File.Exists(screenshotPath) && Time.time < giveUpTime) {
 			Debug.Log ("Morwen:: waiting ");
 			yield return null;
 		}
-		RefreshGallery.refreshGallery (screenshotPath, screenshotName);
+		if (File.Exists(screenshotPath))
+			RefreshGallery.refreshGallery (screenshotPath, screenshotName);
 
 		this.gameObject.GetComponent<CanvasGroup> ().alpha = 1;
 		scrollPanel.SetActive (true);
