@@ -658,9 +658,9 @@ public class GamePlay : MonoBehaviour {
 		// child order. PaintImage is removed from the source first so the copies never carry it,
 		// and it is added back the next time a polish colour is picked.
 		for (int i = 0; i < curNail.transform.childCount; i++) {
-			Destroy(curNail.transform.GetChild(i).gameObject.GetComponent<PaintImage> ());
-			// Destroy only takes effect at the end of the frame, so the old children of the hand
-			// nail still exist while the new copies are added after them.
+			DestroyImmediate(curNail.transform.GetChild(i).gameObject.GetComponent<PaintImage> ());
+			// The hand nail's old children are destroyed only at the end of the frame, so they
+			// still exist while the new copies are added after them.
 			GameObject child = Instantiate (curNail.transform.GetChild (i).gameObject, curNail.transform.GetChild (i).localPosition, curNail.transform.GetChild (i).localRotation) as GameObject;
 			child.transform.parent = newNailFingre.transform;
 			child.transform.localScale = Vector3.one;
@@ -879,7 +879,7 @@ public class GamePlay : MonoBehaviour {
 				}
 
 				for (int i = 0; i < curNail.transform.childCount; i++) {
-					Destroy(curNail.transform.GetChild(i).gameObject.GetComponent<PaintImage> ());
+					DestroyImmediate(curNail.transform.GetChild(i).gameObject.GetComponent<PaintImage> ());
 					GameObject child = Instantiate (curNail.transform.GetChild (i).gameObject, curNail.transform.GetChild (i).localPosition, curNail.transform.GetChild (i).localRotation) as GameObject;
 					child.transform.parent = nailT;
 					child.transform.localScale = Vector3.one;
